@@ -21,7 +21,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
     {
         private String _connectionString;
 
-        public Database(String connectionString)
+        internal Database(String connectionString)
         {
             _connectionString = connectionString;
         }
