@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.IO;
 using BriroLor.Dao;
@@ -14,7 +15,11 @@ namespace BriroLor.Example
         public static void Main()
         {
             Database db = DatabaseFactory.CreateDatabase("ConnectionString");
-            if (!File.Exists(db.CreateConnection().DataSource))
+            try
+            {
+                db.ExecuteNonQuery(new SqlCommand("SELECT 1 FROM [Members] WHERE 1 = 0"));
+            }
+            catch (DbException)
             {
                 db.ExecuteNonQuery(new SqlCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "schema.sql"))));
             }
