@@ -47,7 +47,7 @@ namespace BriroLor.Dao
                 myCom.Parameters.Add("@fbid", SqlDbType.VarChar, 50).Value = fb.Fbid;
                 myCom.Parameters.Add("@date_added", SqlDbType.DateTime).Value = DateTime.Now.ToString();
             }
-            AddLog("[FB] " + myCom.CommandText.ToString(), "");
+            AddLog("[FB] " + myCom.CommandText, "");
             AddLog("[P1] " + myCom.Parameters[0].Value.ToString(), "");
             AddLog("[P2] " + myCom.Parameters[1].Value.ToString(), "");
             AddLog("[P3] " + myCom.Parameters[2].Value.ToString(), "");
