@@ -13,7 +13,6 @@ namespace BriroLor.Dao
 
         public static void AddLog(String Message, String IP)
         {
-            //Add Logging feature
             SqlCommand myCom = new SqlCommand();
             {
                 myCom.CommandType = CommandType.Text;
