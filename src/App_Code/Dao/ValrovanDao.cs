@@ -32,7 +32,7 @@ namespace BriroLor.Dao
             db.ExecuteNonQuery(myCom);
         }
 
-        public static Boolean AddFb(BriroLor.Entity.FB fb)
+        public static Boolean AddFb(FB fb)
         {
             
             Boolean result = false;
@@ -82,7 +82,7 @@ namespace BriroLor.Dao
             return result;
         }
 
-        public static Boolean Share(BriroLor.Entity.Register reg)
+        public static Boolean Share(Register reg)
         {
             Boolean result = false;
             SqlCommand myCom = new SqlCommand();
